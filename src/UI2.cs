@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UI2 : MonoBehaviour
+{
+    public GameManager2P gameManager;
+
+    public Text text;
+    // Start is called before the first frame update
+    void Start()
+    {
+        text.text = "Coins: " + gameManager.score + "\nDistance:" + gameManager.distanceTravelled;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Distance is cut to whole metres. The first text in Start shows the raw float.
+        text.text = "Coins: " + gameManager.score + "\nDistance:" + (int)gameManager.distanceTravelled + "m";
+    }
+}
