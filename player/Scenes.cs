@@ -92,10 +92,46 @@ public static class Scenes
 
     static void TwoPlayer()
     {
+        GameObject player = Runner("Player", "Player", -2);
+        player.AddComponent<PlayerController>().jump = Clip("jump");
+        Hurts(player.AddComponent<InteractionController2P>());
+        GameObject player2 = Runner("Player2", "Player2", 2);
+        player2.AddComponent<PlayerControllerP2>().jump = Clip("jump");
+        Hurts(player2.AddComponent<InteractionController2P>());
+
+        GameObject manager = Make("GameManager");
+        manager.AddComponent<AudioSource>().Play();
+        GameManager2P gameManager = manager.AddComponent<GameManager2P>();
+        Engine.Set(gameManager, "player", player);
+        Engine.Set(gameManager, "player2", player2);
+        gameManager.p1Win = Label("P1Win", "Player 1 wins!").gameObject;
+        MakeButton("P1Menu", gameManager.QuitToMenu, gameManager.p1Win);
+        gameManager.p2Win = Label("P2Win", "Player 2 wins!").gameObject;
+        MakeButton("P2Menu", gameManager.QuitToMenu, gameManager.p2Win);
+
+        TileSpawnerP2 tiles = Make("TileSpawner").AddComponent<TileSpawnerP2>();
+        tiles.tilePrefabs = tiles.summerPrefabs = duelTiles[0];
+        tiles.springPrefabs = duelTiles[1];
+        tiles.winterPrefabs = duelTiles[2];
+        tiles.skyboxes = skyboxes;
+        tiles.playerTransform = player.transform;
+
+        UI2 ui = Make("UI").AddComponent<UI2>();
+        ui.gameManager = gameManager;
+        ui.text = ui.gameObject.AddComponent<Text>();
+        UI2P2 uiP2 = Make("UIP2").AddComponent<UI2P2>();
+        uiP2.gameManager = gameManager;
+        uiP2.text = uiP2.gameObject.AddComponent<Text>();
+        AddPauseMenu();
     }
 
     static void AddPauseMenu()
     {
+        PauseMenu pause = Make("PauseMenu").AddComponent<PauseMenu>();
+        pause.pauseMenu = Make("PausePanel");
+        MakeButton("Resume", pause.Resume, pause.pauseMenu);
+        MakeButton("Restart", pause.Restart, pause.pauseMenu);
+        MakeButton("Quit", pause.Quit, pause.pauseMenu);
     }
 
     static GameObject Make(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null)
