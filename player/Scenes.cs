@@ -88,6 +88,31 @@ public static class Scenes
 
     static void Shop()
     {
+        ShopManager shop = Make("ShopManager").AddComponent<ShopManager>();
+        shop.coinsCollected = Label("CoinsText");
+        shop.redPrice = Label("RedPrice", "150000");
+        shop.bluePrice = Label("BluePrice", "150000");
+        shop.greenPrice = Label("GreenPrice", "150000");
+        shop.goldPrice = Label("GoldPrice", "999999");
+        shop.buySound = Clip("buy");
+        shop.ownedSound = Clip("owned");
+        shop.cantBuySound = Clip("cantBuy");
+        shop.shopModel = Make("ShopModel");
+        shop.shopModel.AddComponent<RotateInShop>();
+        SkinChange skin = Skins(shop.shopModel);
+        SkinButton("BuyRed", shop.BuyRedSkin, skin.hoveringRed, skin);
+        SkinButton("BuyBlue", shop.BuyBlueSkin, skin.hoveringBlue, skin);
+        SkinButton("BuyGreen", shop.BuyGreenSkin, skin.hoveringGreen, skin);
+        SkinButton("BuyGold", shop.BuyGoldSkin, skin.hoveringGold, skin);
+        SkinButton("Default", shop.Reset, skin.hoveringDefault, skin);
+        MakeButton("Back", shop.ExitToMenu);
+    }
+
+    static void SkinButton(string name, Action onClick, Action hover, SkinChange skin)
+    {
+        Button button = MakeButton(name, onClick);
+        button.onPointerEnter = hover;
+        button.onPointerExit = skin.exitHover;
     }
 
     static void TwoPlayer()

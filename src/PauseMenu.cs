@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 public class PauseMenu : MonoBehaviour
 {
     /// <summary>
-    /// Static, so the value carries over between scene loads.
+    /// Static, so Start clears it: a scene left while paused would otherwise start paused.
     /// </summary>
     public static bool gamePaused = false;
     public GameObject pauseMenu;
@@ -13,6 +13,7 @@ public class PauseMenu : MonoBehaviour
     {
         // At the start of the game, we want to ensure our pause menu is not visible
         pauseMenu.SetActive(false);
+        gamePaused = false;
     }
 
     /// <summary>
