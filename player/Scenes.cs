@@ -57,7 +57,7 @@ public static class Scenes
     {
         GameObject player = Runner("Player", "Player", 0);
         player.AddComponent<PlayerController>().jump = Clip("jump");
-        Hurts(player.AddComponent<InteractionController>());
+        SetHurtSounds(player.AddComponent<InteractionController>());
         Skins(player);
 
         GameObject manager = Make("GameManager");
@@ -119,10 +119,10 @@ public static class Scenes
     {
         GameObject player = Runner("Player", "Player", -2);
         player.AddComponent<PlayerController>().jump = Clip("jump");
-        Hurts(player.AddComponent<InteractionController2P>());
+        SetHurtSounds(player.AddComponent<InteractionController2P>());
         GameObject player2 = Runner("Player2", "Player2", 2);
         player2.AddComponent<PlayerControllerP2>().jump = Clip("jump");
-        Hurts(player2.AddComponent<InteractionController2P>());
+        SetHurtSounds(player2.AddComponent<InteractionController2P>());
 
         GameObject manager = Make("GameManager");
         manager.AddComponent<AudioSource>().Play();
@@ -207,7 +207,7 @@ public static class Scenes
         return runner;
     }
 
-    static void Hurts(MonoBehaviour interaction)
+    static void SetHurtSounds(MonoBehaviour interaction)
     {
         Engine.Set(interaction, "grunt", Clip("grunt"));
         Engine.Set(interaction, "siren", Clip("siren"));
@@ -244,8 +244,9 @@ public static class Scenes
     static GameObject[][] Seasons(params float[] lanes) =>
         new[] { Tiles("Summer", lanes), Tiles("Spring", lanes), Tiles("Winter", lanes) };
 
-    // Two tiles 100 long, their origin in their middle; a coin and, but on tile 0, an obstacle on
-    // each lane; a one-lane tile also has a Coin2P; the special coin spawner stands in the middle.
+    // Two tiles a season, 100 long with their origin in their middle. Each lane has a Coin and, but
+    // on tile 0, an Obstacle; the run's one lane also has a Coin2P. The special coin spawner stands
+    // in the middle of the track.
     static GameObject[] Tiles(string season, float[] lanes)
     {
         var tiles = new GameObject[2];
