@@ -50,7 +50,7 @@ namespace UnityEngine
         public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
     }
 
-    public enum Space { World, Self }
+    public enum Space { Self }
 
     public enum KeyCode { W, S, A, D, UpArrow, DownArrow, LeftArrow, RightArrow, Escape }
 
