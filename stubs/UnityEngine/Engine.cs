@@ -80,11 +80,11 @@ namespace UnityEngine
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 
         // Calls the method of that name on each script of the object that has one.
-        public static void Send(GameObject gameObject, string message)
+        public static void Send(GameObject gameObject, string message, params object[] args)
         {
             foreach (MonoBehaviour script in gameObject.components.OfType<MonoBehaviour>().ToList())
             {
-                Send(script, message);
+                Send(script, message, args);
             }
         }
 
@@ -123,14 +123,8 @@ namespace UnityEngine
                     Collider a = colliders[i], b = colliders[j];
                     if ((a.isTrigger || b.isTrigger) && a.Overlaps(b) && now.Add((a, b)) && !overlaps.Contains((a, b)))
                     {
-                        foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToList())
-                        {
-                            Send(script, "OnTriggerEnter", b);
-                        }
-                        foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToList())
-                        {
-                            Send(script, "OnTriggerEnter", a);
-                        }
+                        Send(a.gameObject, "OnTriggerEnter", b);
+                        Send(b.gameObject, "OnTriggerEnter", a);
                     }
                 }
             }
