@@ -68,14 +68,12 @@ public class UniqueCoin : MonoBehaviour
                 // Limits amount of coin to 1.
                 coinHasSpawned = true;
 
-                // Ensures Coin doesn't spawn again.
-                if (currentDistance >= previousDistance + 1500.0f)
-                {
-                    // previousDistance was just set to currentDistance, so this test is always
-                    // false and coinHasSpawned stays true after the first spawn.
-                    coinHasSpawned = false;
-                }
+        }
 
+        // Lets a coin spawn again once another 1500 distance has been travelled.
+        if (currentDistance >= previousDistance + 1500.0f)
+        {
+            coinHasSpawned = false;
         }
     }
 }
