@@ -176,8 +176,10 @@ public class InteractionController2P : MonoBehaviour //applies to both players, 
     private IEnumerator SetPlayerIsDead(){
         float timePassed = 0f;
         // Slows the surviving runner to a walk during the 3-second wait. FindWithTag needs an
-        // active object tagged Player2.
-        GameObject.FindWithTag("Player2").GetComponent<PlayerControllerP2>().playerSpeed = 0.5f;
+        // active object tagged Player2. A runner that died first has no controller left to slow.
+        if(GameObject.FindWithTag("Player2").GetComponent<PlayerControllerP2>() != null){
+          GameObject.FindWithTag("Player2").GetComponent<PlayerControllerP2>().playerSpeed = 0.5f;
+        }
         while(timePassed < 3f){
             timePassed += Time.deltaTime;
             yield return null;
@@ -190,8 +192,10 @@ public class InteractionController2P : MonoBehaviour //applies to both players, 
     private IEnumerator SetPlayer2IsDead(){
         float timePassed = 0f;
         // Slows the surviving runner to a walk during the 3-second wait. FindWithTag needs an
-        // active object tagged Player.
-        GameObject.FindWithTag("Player").GetComponent<PlayerController>().playerSpeed = 0.5f;
+        // active object tagged Player. A runner that died first has no controller left to slow.
+        if(GameObject.FindWithTag("Player").GetComponent<PlayerController>() != null){
+          GameObject.FindWithTag("Player").GetComponent<PlayerController>().playerSpeed = 0.5f;
+        }
         while(timePassed < 3f){
             timePassed += Time.deltaTime;
             yield return null;
