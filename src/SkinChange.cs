@@ -10,7 +10,8 @@ public class SkinChange : MonoBehaviour
     //Default material
     public Material playerMaterial;
     /// <summary>
-    /// Holds the material reference taken after the saved skin is applied.
+    /// Holds a copy of the material taken after the saved skin is applied; leaving a hover puts its
+    /// texture back.
     /// </summary>
     private Material hoverExitReset;
 
@@ -26,7 +27,7 @@ public class SkinChange : MonoBehaviour
         // Loaded once; later purchases in the shop are not seen here until the scene reloads.
         saveData = DataSaver.loadData<PlayerInfo>("saveData");
         loadPlayerSkin();
-        hoverExitReset = playerMaterial;
+        hoverExitReset = new Material(playerMaterial);
     }
 
     //Applies the saved skin by modifying the original material
@@ -103,8 +104,9 @@ public class SkinChange : MonoBehaviour
     // The skin reset when not hovering over the selection of the skin.
     public void exitHover()
     {
-        // Hover previews are undone by reapplying the saved skin; with no save data the last
-        // previewed texture stays.
+        // Hover previews are undone by putting back the texture shown before, then reapplying the
+        // saved skin.
+        playerMaterial.SetTexture("_MainTex", hoverExitReset.GetTexture("_MainTex"));
         loadPlayerSkin();
     }
 

@@ -68,6 +68,11 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
+        public Material() { }
+
+        // A copy that holds the source's textures.
+        public Material(Material source) => textures = new Dictionary<string, Texture>(source.textures);
+
         public void SetTexture(string name, Texture value) => textures[name] = value;
 
         public Texture GetTexture(string name) => textures.GetValueOrDefault(name);
