@@ -177,8 +177,9 @@ public class InteractionController2P : MonoBehaviour //applies to both players, 
         float timePassed = 0f;
         // Slows the surviving runner to a walk during the 3-second wait. FindWithTag needs an
         // active object tagged Player2. A runner that died first has no controller left to slow.
-        if(GameObject.FindWithTag("Player2").GetComponent<PlayerControllerP2>() != null){
-          GameObject.FindWithTag("Player2").GetComponent<PlayerControllerP2>().playerSpeed = 0.5f;
+        PlayerControllerP2 otherController = GameObject.FindWithTag("Player2").GetComponent<PlayerControllerP2>();
+        if(otherController != null){
+          otherController.playerSpeed = 0.5f;
         }
         while(timePassed < 3f){
             timePassed += Time.deltaTime;
@@ -193,8 +194,9 @@ public class InteractionController2P : MonoBehaviour //applies to both players, 
         float timePassed = 0f;
         // Slows the surviving runner to a walk during the 3-second wait. FindWithTag needs an
         // active object tagged Player. A runner that died first has no controller left to slow.
-        if(GameObject.FindWithTag("Player").GetComponent<PlayerController>() != null){
-          GameObject.FindWithTag("Player").GetComponent<PlayerController>().playerSpeed = 0.5f;
+        PlayerController otherController = GameObject.FindWithTag("Player").GetComponent<PlayerController>();
+        if(otherController != null){
+          otherController.playerSpeed = 0.5f;
         }
         while(timePassed < 3f){
             timePassed += Time.deltaTime;
