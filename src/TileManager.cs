@@ -41,7 +41,7 @@ public class TileManager : MonoBehaviour
     //For season transition
     private float previousDistance;
     private float currentDistance;
-    private int value;
+    private int season;
     public Transform playerTransform;
 
     private GameManager gameManager;
@@ -104,12 +104,12 @@ public class TileManager : MonoBehaviour
     private void SwitchSeasons()
     {
         //Start of the game
-        if (value == 0 && currentDistance < 1500.0f)
+        if (season == 0 && currentDistance < 1500.0f)
         {
             //For transitions
             previousDistance = currentDistance;
             //Sets to summer
-            value = summer;
+            season = summer;
             // Summer sets no skybox, so the scene's starting skybox shows until the first full
             // cycle.
             tilePrefabs = summerPrefabs;
@@ -117,32 +117,32 @@ public class TileManager : MonoBehaviour
 
         // If it is summer, and current distance is at least 1500 after initial distance...
         // To Spring
-        else if (value == 1 && currentDistance >= previousDistance + 1500.0f)
+        else if (season == 1 && currentDistance >= previousDistance + 1500.0f)
         {
             // Each season lasts 1500 units from when it began: spring at 1500, winter at 3000,
             // summer again at 4500.
             previousDistance = currentDistance;
-            value = spring;
+            season = spring;
             tilePrefabs = springPrefabs;
             RenderSettings.skybox = skyboxes[1];
         }
 
         // If it is spring, and current distance is at least 1500 after initial distance...
         // To Winter
-        else if (value == 2 && currentDistance >= previousDistance + 1500.0f)
+        else if (season == 2 && currentDistance >= previousDistance + 1500.0f)
         {
             previousDistance = currentDistance;
-            value = winter;
+            season = winter;
             tilePrefabs = winterPrefabs;
             RenderSettings.skybox = skyboxes[2];
         }
 
         // If it is winter, and current distance is at least 1500 after initial distance...
         // To Summer
-        else if (value == 3 && currentDistance >= previousDistance + 1500.0f)
+        else if (season == 3 && currentDistance >= previousDistance + 1500.0f)
         {
             previousDistance = currentDistance;
-            value = summer;
+            season = summer;
             tilePrefabs = summerPrefabs;
             RenderSettings.skybox = skyboxes[0];
         }

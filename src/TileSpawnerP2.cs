@@ -21,7 +21,7 @@ public class TileSpawnerP2 : MonoBehaviour
   /// <summary>
   /// 0 means no season has been set yet. 1 to 3 match summer, spring and winter.
   /// </summary>
-  private int value;
+  private int season;
   private int summer = 1;
   private int spring = 2;
   private int winter = 3;
@@ -91,39 +91,39 @@ public class TileSpawnerP2 : MonoBehaviour
     private void SwitchSeasons()
     {
       //Starter Season, Summer
-      if(value == 0 && currentDistance < 1500) //1500 is when the season changes, after travelling past, skybox and ground tiles change
+      if(season == 0 && currentDistance < 1500) //1500 is when the season changes, after travelling past, skybox and ground tiles change
       {
         // This runs on the first Update. The tiles spawned in Start still come from whatever
         // tilePrefabs held before this swap.
         previousDistance = currentDistance;
-        value = summer;
+        season = summer;
         tilePrefabs = summerPrefabs;
       }
 
       //Spring Season
-      else if(value == 1 && currentDistance >= (previousDistance + 1500))
+      else if(season == 1 && currentDistance >= (previousDistance + 1500))
       {
         previousDistance = currentDistance;
-        value = spring;
+        season = spring;
         tilePrefabs = springPrefabs;
         // skyboxes is indexed as summer 0, spring 1 and winter 2.
         RenderSettings.skybox = skyboxes[1];
       }
 
       //Winter Season
-      else if(value == 2 && currentDistance >= (previousDistance + 1500))
+      else if(season == 2 && currentDistance >= (previousDistance + 1500))
       {
         previousDistance = currentDistance;
-        value = winter;
+        season = winter;
         tilePrefabs = winterPrefabs;
         RenderSettings.skybox = skyboxes[2];
       }
 
       //Summer Season
-      else if(value == 3 && currentDistance >= (previousDistance + 1500))
+      else if(season == 3 && currentDistance >= (previousDistance + 1500))
       {
         previousDistance = currentDistance;
-        value = summer;
+        season = summer;
         tilePrefabs = summerPrefabs;
         RenderSettings.skybox = skyboxes[0];
       }
