@@ -117,7 +117,7 @@ public class TileManager : MonoBehaviour
 
         // If it is summer, and current distance is at least 1500 after initial distance...
         // To Spring
-        else if (season == 1 && currentDistance >= previousDistance + 1500.0f)
+        else if (season == summer && currentDistance >= previousDistance + 1500.0f)
         {
             // Each season lasts 1500 units from when it began: spring at 1500, winter at 3000,
             // summer again at 4500.
@@ -129,7 +129,7 @@ public class TileManager : MonoBehaviour
 
         // If it is spring, and current distance is at least 1500 after initial distance...
         // To Winter
-        else if (season == 2 && currentDistance >= previousDistance + 1500.0f)
+        else if (season == spring && currentDistance >= previousDistance + 1500.0f)
         {
             previousDistance = currentDistance;
             season = winter;
@@ -139,7 +139,7 @@ public class TileManager : MonoBehaviour
 
         // If it is winter, and current distance is at least 1500 after initial distance...
         // To Summer
-        else if (season == 3 && currentDistance >= previousDistance + 1500.0f)
+        else if (season == winter && currentDistance >= previousDistance + 1500.0f)
         {
             previousDistance = currentDistance;
             season = summer;

@@ -101,7 +101,7 @@ public class TileSpawnerP2 : MonoBehaviour
       }
 
       //Spring Season
-      else if(season == 1 && currentDistance >= (previousDistance + 1500))
+      else if(season == summer && currentDistance >= (previousDistance + 1500))
       {
         previousDistance = currentDistance;
         season = spring;
@@ -111,7 +111,7 @@ public class TileSpawnerP2 : MonoBehaviour
       }
 
       //Winter Season
-      else if(season == 2 && currentDistance >= (previousDistance + 1500))
+      else if(season == spring && currentDistance >= (previousDistance + 1500))
       {
         previousDistance = currentDistance;
         season = winter;
@@ -120,7 +120,7 @@ public class TileSpawnerP2 : MonoBehaviour
       }
 
       //Summer Season
-      else if(season == 3 && currentDistance >= (previousDistance + 1500))
+      else if(season == winter && currentDistance >= (previousDistance + 1500))
       {
         previousDistance = currentDistance;
         season = summer;
