@@ -50,15 +50,14 @@ public class GameManager : MonoBehaviour
         // before scene 2 has loaded.
         if(playerIsDead){
             if(saveData == null && dataWasSaved == false){ //if save file doesnt exist
-                // This local shadows the player field inside the block.
-                PlayerInfo player = new PlayerInfo();
+                PlayerInfo newSaveData = new PlayerInfo();
                 // A new save starts its coin total at this run's score. The existing-file branch
                 // adds to the stored total.
-                player.coinsCollected = score; //set save data
-                player.endDistance = (int)distanceTravelled;
-                player.previousScore = score;
-                player.updateHighScore();
-                DataSaver.saveData(player, "saveData"); //save game file
+                newSaveData.coinsCollected = score; //set save data
+                newSaveData.endDistance = (int)distanceTravelled;
+                newSaveData.previousScore = score;
+                newSaveData.updateHighScore();
+                DataSaver.saveData(newSaveData, "saveData"); //save game file
                 dataWasSaved = true;
                 print("NEW: Your Game Data Was Saved!");
                 SceneManager.LoadScene(2);
