@@ -75,8 +75,8 @@ public class TileSpawnerP2 : MonoBehaviour
   public void SpawnTile(int tileIndex)
   {
       // Placed along transform.forward, so the spawner's rotation sets the track direction.
-      GameObject go = Instantiate(tilePrefabs[tileIndex], transform.forward * zSpawn, transform.rotation);
-      activeTiles.Add(go);
+      GameObject nextTile = Instantiate(tilePrefabs[tileIndex], transform.forward * zSpawn, transform.rotation);
+      activeTiles.Add(nextTile);
       zSpawn += tileLength;
   }
 
