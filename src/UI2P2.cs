@@ -16,6 +16,6 @@ public class UI2P2 : MonoBehaviour
     void Update()
     {
         // Distance is cut to whole metres. The first text in Start shows the raw float.
-        text .text = "Coins: " + gameManager.scoreP2 + "\nDistance:" + (int)gameManager.distanceTravelledP2 + "m";
+        text.text = "Coins: " + gameManager.scoreP2 + "\nDistance:" + (int)gameManager.distanceTravelledP2 + "m";
     }
 }
